@@ -94,11 +94,6 @@ namespace UnityEngine
         {
             return a + (b - a) * Mathf.Clamp(t, 0f, 1f);
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     public struct Quaternion
