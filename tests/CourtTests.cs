@@ -137,6 +137,13 @@ public class CourtTests : Play
         Start("PlayMode");
         GameObject ball = Swipe(0f, 100f);
         ParticleEmitter foam = GameObject.Find("Foam").GetComponent<ParticleEmitter>();
+        // Anything but a live ball scores and plays nothing, and leaves the next ball as it is, even
+        // while the streak count is 0.
+        Hoop(GameObject.Find("Floor"));
+        Assert.Equal(0, Score.score);
+        Assert.NotNull(GameObject.Find("Floor"));
+        Assert.DoesNotContain("net volume 1", AudioSource.played);
+        Assert.Equal("Basketball", NewBall.tempBasketBall.name);
         Hoop(ball);
         Assert.Equal(1, Score.score);
         Assert.Equal(1, ThroughHoop.hitCount);

@@ -46,6 +46,11 @@ public class ThroughHoop : MonoBehaviour
             hitCount += 1;
             Score.score++;
         }
+        else
+        {
+            // A dead ball or any other object scores nothing, plays nothing and leaves the next ball as it is.
+            return;
+        }
 
         // The ball is renamed so that it cannot score again when it re-enters the trigger.
         other.gameObject.name = "Dead Ball";

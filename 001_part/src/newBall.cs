@@ -327,7 +327,7 @@ public class NewBall : MonoBehaviour
 		if (Application.isEditor)
 		{
 			UpdatePlayerPos();
-			UpdateTurnIfVsMode(indicatorPos[1]);
+			UpdateTurnIfVsMode(indicatorPos[2]);
 		}
 	}
 
@@ -347,7 +347,7 @@ public class NewBall : MonoBehaviour
 		if (Application.isEditor)
 		{
 			UpdatePlayerPos();
-			UpdateTurnIfVsMode(indicatorPos[1]);
+			UpdateTurnIfVsMode(indicatorPos[0]);
 		}
 	}
 
@@ -368,7 +368,7 @@ public class NewBall : MonoBehaviour
 		if (Application.isEditor)
 		{
 			UpdatePlayerPos();
-			UpdateTurnIfVsMode(indicatorPos[1]);
+			UpdateTurnIfVsMode(indicatorPos[0]);
 		}
 	}
 
@@ -389,7 +389,7 @@ public class NewBall : MonoBehaviour
 		if (Application.isEditor)
 		{
 			UpdatePlayerPos();
-			UpdateTurnIfVsMode(indicatorPos[1]);
+			UpdateTurnIfVsMode(indicatorPos[0]);
 		}
 	}
 
