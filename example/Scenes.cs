@@ -30,7 +30,7 @@ public static class Scenes
         {
             GameObject menu = Make("Menu");
             Music(menu, "menuMusic");
-            c menuScript = menu.AddComponent<c>();
+            MainMenu menuScript = menu.AddComponent<MainMenu>();
             Styles(menuScript);
             menuScript.bg_Loading = new Texture2D(1280, 800) { name = "bg_Loading" };
             menu.AddComponent<Music>();

@@ -44,7 +44,7 @@ public class MenuTests : Play
     [Fact]
     public void PracticeKeepsItsOwnFirstTimeCounterAndLoadsArcadeMode()
     {
-        c.addCheck = 2;
+        MainMenu.addCheck = 2;
         Click(820f, 290f);
         Run(4.2f);
         Assert.NotNull(GameObject.Find("TestAd_Admob"));

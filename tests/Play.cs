@@ -21,7 +21,7 @@ public abstract class Play
         Engine.Reset();
         PlayerPrefs.DeleteAll();
         Scenes.Register();
-        c.addCheck = c.addCheck1 = 1;
+        MainMenu.addCheck = MainMenu.addCheck1 = 1;
         Score.score = 0;
         ThroughHoop.hitCount = 0;
         NewBall.speedFactor = NewBall.swipeFactore = 0f;

@@ -3,7 +3,7 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
-public class c : MonoBehaviour
+public class MainMenu : MonoBehaviour
 {
 	[NonSerialized]
 	public static int addCheck = 1;
@@ -73,7 +73,7 @@ public class c : MonoBehaviour
 
 	public Music musicScript;
 
-	public c()
+	public MainMenu()
 	{
 		message = string.Empty;
 	}
