@@ -45,9 +45,9 @@ public class CourtTests : Play
         Assert.Equal(4f + 0.9f + forward[shooter - 1], velocity.z, 3);
         Assert.Equal(new[] { "idle", "aim", "shoot", "idle" }, GameObject.Find("Player" + shooter).animation.queue);
 
-        Assert.True(NewBall.abc);
+        Assert.True(NewBall.isInputLocked);
         Run(1.25f);
-        Assert.False(NewBall.abc);
+        Assert.False(NewBall.isInputLocked);
         Run(3.3f);
         Assert.True(ball == null);
 

@@ -97,10 +97,10 @@ public class NewBall : MonoBehaviour
 	private Rect rightRect;
 
 	/// <summary>
-	/// abc locks input for 1.2 seconds after each shot, until qwe clears it.
+	/// Locks input for 1.2 seconds after each shot, until UnlockInput clears it.
 	/// </summary>
 	[NonSerialized]
-	public static bool abc;
+	public static bool isInputLocked;
 
 	public NewBall()
 	{
@@ -119,7 +119,7 @@ public class NewBall : MonoBehaviour
 	public virtual void Start()
 	{
 		AdsManager.SharedObject().HideBanner();
-		abc = false;
+		isInputLocked = false;
 		indicatorPos[0] = 1.60017f;
 		indicatorPos[1] = -0.03944671f;
 		indicatorPos[2] = -1.55632f;
@@ -138,7 +138,7 @@ public class NewBall : MonoBehaviour
 		{
 			return;
 		}
-		if (!abc)
+		if (!isInputLocked)
 		{
 			if (Input.touchCount > 0)
 			{
@@ -278,16 +278,16 @@ public class NewBall : MonoBehaviour
 		}
 	}
 
-	public virtual void qwe()
+	public virtual void UnlockInput()
 	{
-		abc = false;
+		isInputLocked = false;
 	}
 
 	public virtual void ShootBall1()
 	{
-		abc = true;
+		isInputLocked = true;
 		// Clears the input lock after 1.2 seconds.
-		Invoke("qwe", 1.2f);
+		Invoke("UnlockInput", 1.2f);
 		player1.animation.PlayQueued("shoot");
 		// Detaching the ball from its parent lets it fly freely under physics.
 		ball1.rigidbody.transform.parent = null;
@@ -313,8 +313,8 @@ public class NewBall : MonoBehaviour
 
 	public virtual void ShootBall2()
 	{
-		abc = true;
-		Invoke("qwe", 1.2f);
+		isInputLocked = true;
+		Invoke("UnlockInput", 1.2f);
 		ball2.rigidbody.transform.parent = null;
 		player2.animation.PlayQueued("shoot");
 		ball2.rigidbody.useGravity = true;
@@ -333,8 +333,8 @@ public class NewBall : MonoBehaviour
 
 	public virtual void ShootBall3()
 	{
-		abc = true;
-		Invoke("qwe", 1.2f);
+		isInputLocked = true;
+		Invoke("UnlockInput", 1.2f);
 		ball3.rigidbody.transform.parent = null;
 		player3.animation.PlayQueued("shoot");
 		ball3.rigidbody.useGravity = true;
@@ -353,8 +353,8 @@ public class NewBall : MonoBehaviour
 
 	public virtual void ShootBall4()
 	{
-		abc = true;
-		Invoke("qwe", 1.2f);
+		isInputLocked = true;
+		Invoke("UnlockInput", 1.2f);
 		ball4.rigidbody.transform.parent = null;
 		player4.animation.PlayQueued("shoot");
 		ball4.rigidbody.useGravity = true;
@@ -374,8 +374,8 @@ public class NewBall : MonoBehaviour
 
 	public virtual void ShootBall5()
 	{
-		abc = true;
-		Invoke("qwe", 1.2f);
+		isInputLocked = true;
+		Invoke("UnlockInput", 1.2f);
 		ball5.rigidbody.transform.parent = null;
 		player5.animation.PlayQueued("shoot");
 		ball5.rigidbody.useGravity = true;

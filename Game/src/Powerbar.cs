@@ -85,9 +85,9 @@ public class Powerbar : MonoBehaviour {
 
         NewBall ball = new NewBall();
 
-            // Touch input is read only while NewBall.abc is false. Button input below is read
+            // Touch input is read only while NewBall.isInputLocked is false. Button input below is read
             // regardless.
-            if (NewBall.abc == false)
+            if (NewBall.isInputLocked == false)
             {
                 #region Key board は入力
                 if (Input.touchCount > 0)
