@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -55,7 +54,7 @@ public class BallDropSound : MonoBehaviour
 		float mag = collision.relativeVelocity.magnitude / 10;
 		audio.volume = mag;
 		audio.PlayOneShot(dropSound);
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Score.score, "=="), (object)lastScore));
+		Debug.Log(Score.score + "==" + lastScore);
 		if (Application.loadedLevelName.Equals("ArcadeMode"))
 		{
 			// Gives the hoop trigger 0.3 seconds to raise the score before the miss check runs.

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -319,7 +318,7 @@ public class MainMenu : MonoBehaviour
 	public virtual string getMsg(string val)
 	{
 		// Each call appends to the stored message, so text builds up over calls.
-		message = RuntimeServices.op_Addition(message, val);
+		message += val;
 		return message;
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -403,12 +402,12 @@ public class NewBall : MonoBehaviour
 	/// <summary>
 	/// Only VsMode scenes move the turn indicator on the x axis.
 	/// </summary>
-	public virtual void UpdateTurnIfVsMode(object indicatorPos)
+	public virtual void UpdateTurnIfVsMode(float indicatorPos)
 	{
 		if (isVsMode())
 		{
 			Vector3 position = turnIndicator.transform.position;
-			position.x = RuntimeServices.UnboxSingle(indicatorPos);
+			position.x = indicatorPos;
 			turnIndicator.transform.position = position;
 		}
 	}
@@ -425,7 +424,7 @@ public class NewBall : MonoBehaviour
 		shootBall = UnityEngine.Random.Range(1, 6);
 		// All flags are turned back on so the newly chosen shooter can fire.
 		canControl1 = canControl2 = canControl3 = canControl4 = canControl5 = true;
-		Debug.Log(RuntimeServices.op_Addition("Arcade Mode  ::  ", (object)shootBall));
+		Debug.Log("Arcade Mode  ::  " + shootBall);
 		if (shootBall == 1)
 		{
 			player1.SetActive(true);
