@@ -149,8 +149,8 @@ public class MainMenu : MonoBehaviour
 	{
 		// Scale factors map the 1280x800 layout coordinates onto the real screen; on a 2560x1600
 		// screen both are 2.
-		float scaleX = (float)Screen.width / native_width;
-		float scaleY = (float)Screen.height / native_height;
+		float scaleX = Screen.width / native_width;
+		float scaleY = Screen.height / native_height;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
 		yPos = 0;
 		// Menu buttons are disabled while a popup is open, so clicks behind it are ignored.
@@ -162,21 +162,21 @@ public class MainMenu : MonoBehaviour
 		{
 			GUI.enabled = true;
 		}
-		GUI.DrawTexture(new Rect(0f, (float)yPos, native_width, native_height), bg);
+		GUI.DrawTexture(new Rect(0f, yPos, native_width, native_height), bg);
 		// When loading is shown, the menu is not drawn, so no button can start a second load.
 		if (bg_Loading_bool)
 		{
-			GUI.DrawTexture(new Rect(0f, (float)yPos, native_width, native_height), bg_Loading);
+			GUI.DrawTexture(new Rect(0f, yPos, native_width, native_height), bg_Loading);
 			AdsManager.SharedObject().ShowBanner();
 		}
 		else
 		{
 			yPos += 50;
-			GUI.DrawTexture(new Rect((native_width - (float)courtBg.width) / 2f, native_height - (float)courtBg.height - (float)yPos, (float)courtBg.width, (float)courtBg.height), courtBg);
-			GUI.DrawTexture(new Rect((native_width - (float)menuBtns.width) / 2f, (native_height - (float)menuBtns.height) / 2f - (float)yPos, (float)menuBtns.width, (float)menuBtns.height), menuBtns);
+			GUI.DrawTexture(new Rect((native_width - courtBg.width) / 2f, native_height - courtBg.height - yPos, courtBg.width, courtBg.height), courtBg);
+			GUI.DrawTexture(new Rect((native_width - menuBtns.width) / 2f, (native_height - menuBtns.height) / 2f - yPos, menuBtns.width, menuBtns.height), menuBtns);
 			yPos += 75;
 			// yPos grows down the screen: 50, then 125, 215 and 435 for the button rows.
-			if (GUI.Button(new Rect(native_width / 2f - 90f, (float)yPos, 146f, 150f), string.Empty, playStyle))
+			if (GUI.Button(new Rect(native_width / 2f - 90f, yPos, 146f, 150f), string.Empty, playStyle))
 			{
 				Score.score = 0;
 				bg_Loading_bool = true;
@@ -197,11 +197,11 @@ public class MainMenu : MonoBehaviour
 				}
 			}
 			yPos += 90;
-			if (GUI.Button(new Rect(native_width / 2f - 280f, (float)yPos, 146f, 150f), string.Empty, settingsStyle))
+			if (GUI.Button(new Rect(native_width / 2f - 280f, yPos, 146f, 150f), string.Empty, settingsStyle))
 			{
 				showSettings = true;
 			}
-			if (GUI.Button(new Rect(native_width / 2f + 110f, (float)yPos, 146f, 150f), string.Empty, practiceStyle))
+			if (GUI.Button(new Rect(native_width / 2f + 110f, yPos, 146f, 150f), string.Empty, practiceStyle))
 			{
 				Score.score = 0;
 				bg_Loading_bool = true;
@@ -220,11 +220,11 @@ public class MainMenu : MonoBehaviour
 				}
 			}
 			yPos += 220;
-			if (GUI.Button(new Rect(native_width / 2f - 315f, (float)yPos, 146f, 150f), string.Empty, quitStyle))
+			if (GUI.Button(new Rect(native_width / 2f - 315f, yPos, 146f, 150f), string.Empty, quitStyle))
 			{
 				Application.Quit();
 			}
-			if (GUI.Button(new Rect(native_width / 2f + 150f, (float)yPos, 146f, 150f), string.Empty, infoStyle))
+			if (GUI.Button(new Rect(native_width / 2f + 150f, yPos, 146f, 150f), string.Empty, infoStyle))
 			{
 				showHelp = true;
 			}
@@ -232,7 +232,7 @@ public class MainMenu : MonoBehaviour
 			GUI.enabled = true;
 			if (showHelp)
 			{
-				GUI.DrawTexture(new Rect((native_width - (float)popBgTex.width) / 2f, (native_height - (float)popBgTex.height) / 2f, (float)popBgTex.width, (float)popBgTex.height), popBgTex);
+				GUI.DrawTexture(new Rect((native_width - popBgTex.width) / 2f, (native_height - popBgTex.height) / 2f, popBgTex.width, popBgTex.height), popBgTex);
 				// The close button sits at helpWindow.width plus 15, at x 995 of the 1280 layout.
 				if (GUI.Button(new Rect(helpWindow.width + 15f, 200f, 70f, 70f), string.Empty, emptyStyle))
 				{
@@ -250,7 +250,7 @@ public class MainMenu : MonoBehaviour
 				// Settings narrows the shared helpWindow; these values stay set for later frames.
 				helpWindow.height = 350f;
 				helpWindow.y = 200f;
-				GUI.DrawTexture(new Rect((native_width - (float)popBgTex.width) / 2f, (native_height - (float)popBgTex.height) / 2f, (float)popBgTex.width, (float)popBgTex.height), popBgTex);
+				GUI.DrawTexture(new Rect((native_width - popBgTex.width) / 2f, (native_height - popBgTex.height) / 2f, popBgTex.width, popBgTex.height), popBgTex);
 				if (GUI.Button(new Rect(helpWindow.width + 15f, 200f, 70f, 70f), string.Empty, emptyStyle))
 				{
 					showSettings = false;
@@ -258,7 +258,7 @@ public class MainMenu : MonoBehaviour
 				GUI.Label(new Rect(210f, 195f, native_width - 300f, native_height - 300f), "Settings", labelHeading);
 				GUI.Label(new Rect(320f, 365f, native_width - 300f, native_height - 300f), "Sounds", labelDescription);
 				GUI.Label(new Rect(320f, 440f, native_width - 300f, native_height - 300f), "Music", labelDescription);
-				if (GUI.Button(new Rect(native_width - 470f, 360f, (float)onBtnTex.width, (float)onBtnTex.height - 10f), onOffTexSound, emptyStyle))
+				if (GUI.Button(new Rect(native_width - 470f, 360f, onBtnTex.width, onBtnTex.height - 10f), onOffTexSound, emptyStyle))
 				{
 					string soundSetting = PlayerPrefs.GetString("Sound");
 					if (soundSetting.Equals("ON"))
@@ -276,7 +276,7 @@ public class MainMenu : MonoBehaviour
 						PlayerPrefs.Save();
 					}
 				}
-				if (GUI.Button(new Rect(native_width - 470f, 440f, (float)onBtnTex.width, (float)onBtnTex.height - 10f), onOffTexMusic, emptyStyle))
+				if (GUI.Button(new Rect(native_width - 470f, 440f, onBtnTex.width, onBtnTex.height - 10f), onOffTexMusic, emptyStyle))
 				{
 					string musicSetting = PlayerPrefs.GetString("Music");
 					if (musicSetting.Equals("ON"))

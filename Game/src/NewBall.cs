@@ -124,8 +124,8 @@ public class NewBall : MonoBehaviour
 		indicatorPos[2] = -1.55632f;
 		// Corner buttons 80 pixels square, 16 from the edges, in GUI coordinates where y grows
 		// downward.
-		leftRect = new Rect(16f, (float)Screen.height - 96f, 80f, 80f);
-		rightRect = new Rect((float)Screen.width - 96f, (float)Screen.height - 96f, 80f, 80f);
+		leftRect = new Rect(16f, Screen.height - 96f, 80f, 80f);
+		rightRect = new Rect(Screen.width - 96f, Screen.height - 96f, 80f, 80f);
 		isBallShootedFirst = false;
 		UpdatePlayerPos();
 	}
@@ -142,8 +142,7 @@ public class NewBall : MonoBehaviour
 			if (Input.touchCount > 0)
 			{
 				Touch[] touches = Input.touches;
-				int i = 0;
-				for (int count = touches.Length; i < count; i++)
+				for (int i = 0; i < touches.Length; i++)
 				{
 					switch (touches[i].phase)
 					{
@@ -158,12 +157,12 @@ public class NewBall : MonoBehaviour
 						float swipeDist = (touches[i].position - fingerStartPos).magnitude;
 						// A swipe must beat 50 pixels of travel in under 0.5 seconds;
 						// isPlayerAimed stops a second aim until the finger lifts.
-						if (isSwipe && !(swipeTime >= maxSwipeTime) && !(swipeDist <= minSwipeDist) && !isPlayerAimed)
+						if (isSwipe && swipeTime < maxSwipeTime && swipeDist > minSwipeDist && !isPlayerAimed)
 						{
 							// Touch y counts up from the bottom, so it is flipped to test the GUI
 							// rects. Swipes on the corner buttons do not move the shooter, and the
 							// first shot keeps the position chosen in Start.
-							if (isBallShootedFirst && !leftRect.Contains(new Vector2(touches[i].position.x, (float)Screen.height - touches[i].position.y)) && !rightRect.Contains(new Vector2(touches[i].position.x, (float)Screen.height - touches[i].position.y)))
+							if (isBallShootedFirst && !leftRect.Contains(new Vector2(touches[i].position.x, Screen.height - touches[i].position.y)) && !rightRect.Contains(new Vector2(touches[i].position.x, Screen.height - touches[i].position.y)))
 							{
 								// A new shooter and ball are placed before aiming, so shootBall
 								// names the new one.

@@ -83,8 +83,6 @@ public class Powerbar : MonoBehaviour {
 
         }
 
-        NewBall ball = new NewBall();
-
             // Touch input is read only while NewBall.isInputLocked is false. Button input below is read
             // regardless.
             if (NewBall.isInputLocked == false)

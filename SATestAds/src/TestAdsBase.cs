@@ -79,11 +79,11 @@ namespace SATestAds
 
             // An invisible full-screen button swallows clicks so they never reach the GUI
             // underneath.
-            GUI.Button(new Rect(0, 0, (float)Screen.width, (float)Screen.height), "", BackgroundButton);
+            GUI.Button(new Rect(0, 0, Screen.width, Screen.height), "", BackgroundButton);
 
             // background
             GUI.depth = -999;
-            GUI.DrawTexture(new Rect(0, 0, (float)Screen.width, (float)Screen.height),
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height),
                                                         Background, ScaleMode.ScaleAndCrop);
 
 
